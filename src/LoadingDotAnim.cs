@@ -1,0 +1,34 @@
+using UnityEngine;
+using System.Collections;
+
+public class LoadingDotAnim : MonoBehaviour 
+{
+	public GameObject	GO1;
+	public GameObject	GO2;
+	public GameObject	GO3;
+	
+	void Start () 
+	{
+		StartCoroutine (LoadingE ());
+	}
+	
+	IEnumerator LoadingE ()
+	{
+		while (true) {
+		
+			GO1.SetActive (true);
+			yield return new WaitForSeconds (0.2f);
+			GO2.SetActive (true);
+			yield return new WaitForSeconds (0.2f);
+			GO3.SetActive (true);
+			yield return new WaitForSeconds (0.2f);
+										
+			GO1.SetActive (false);
+			GO2.SetActive (false);
+			GO3.SetActive (false);
+			yield return new WaitForSeconds (0.2f);
+
+
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SelectionAnimation : MonoBehaviour {
+
+    void Start()
+    {
+
+    }
+
+}
