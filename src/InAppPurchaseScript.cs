@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 
-public class InAppPurchaseScript : MonoBehaviour
+public class InAppPurchaseScript : MonoBehaviour, IGSSInAppPurchases
 {
 	
 	public Text TotalCoinsText;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class ShakeDonutGPScript : MonoBehaviour
+public class ShakeDonutGPScript : CupCakeGPScript
 {
     private GameManagerScript _gameManager;
     public CustomersManager _customerManager;
@@ -10,8 +10,6 @@ public class ShakeDonutGPScript : MonoBehaviour
     public ShakeManagerScript[] _shakeManager;
     public int JuiceRecipeNum;
     public GameObject juiceAnim;
-
-    public bool shakeReadyForServe;
 
     // Start is called before the first frame update
     void Start()
