@@ -16,6 +16,9 @@ public static partial class Scenes
     {
         Engine.RegisterScene("Splash", 0, Splash);
         Engine.RegisterScene("MainMenu", 1, MainMenu);
+        Engine.RegisterScene("SelectionScene", 2, Selection);
+        Engine.RegisterScene("NewPizzaGP", 3, Pizza);
+        Engine.RegisterScene("NewPastaGP", 4, Pasta);
     }
 
     static void Splash()
