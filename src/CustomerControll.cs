@@ -87,7 +87,7 @@ public class CustomerControll : MonoBehaviour
         _TaskReadXml = FindObjectOfType<LevelTaskReadXml>();
         _customerManager = FindObjectOfType<CustomersManager>();
         currentCustomerPatience = customerPatience;
-        if(GameManagerScript.Total_Likes == 1)
+        if(GameManagerScript.Total_Likes != -1)
         {
             likesIcon.SetActive(true);
         }

@@ -238,7 +238,7 @@ public class PizzaGPItemsUnlock : MonoBehaviour {
                 PepproniTopping.SetActive(true);
                 CapsicumTopping.SetActive(true);
                 // Adding 4 to the 3 set at level 3 gives 7, which passes the 4 threshold; the next
-                // step gives 11 and then 23.
+                // step gives 11 and then 12.
                 _ReadFileXml.RecipesCategory1Limit = _ReadFileXml.RecipesCategory1Limit + 4; 
                 _ReadFileXml.WriteCategoryAndLevelTierData();
             }
@@ -270,7 +270,7 @@ public class PizzaGPItemsUnlock : MonoBehaviour {
             if (GameManagerScript.currentLevel == 10)
             {
                 GarlicParent.SetActive(true);
-                _ReadFileXml.RecipesCategory1Limit = _ReadFileXml.RecipesCategory1Limit + 12;
+                _ReadFileXml.RecipesCategory1Limit = _ReadFileXml.RecipesCategory1Limit + 1;
                 _ReadFileXml.WriteCategoryAndLevelTierData();
             }
         }

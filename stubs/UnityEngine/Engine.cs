@@ -17,6 +17,7 @@ namespace UnityEngine
         internal string MethodName;
         internal object Waiting;
         internal float WaitUntil;
+        internal int SteppedFrame;
         internal bool Done;
     }
 
@@ -210,10 +211,15 @@ namespace UnityEngine
             }
             var go = (GameObject)obj;
             if (go.activeInHierarchy && go.inScene) Sleep(go);
-            foreach (var child in go.transform.children.ToList()) DestroyNow(child.gameObject);
+            go.transform.parent?.children.Remove(go.transform);
+            MarkDestroyed(go);
+        }
+
+        static void MarkDestroyed(GameObject go)
+        {
+            foreach (var child in go.transform.children) MarkDestroyed(child.gameObject);
             foreach (var c in go.components) c.destroyed = true;
             go.destroyed = true;
-            go.transform.parent?.children.Remove(go.transform);
             objects.Remove(go);
         }
 
@@ -262,6 +268,7 @@ namespace UnityEngine
         static bool Ready(Coroutine c)
         {
             if (c.Owner.destroyed || !c.Owner.gameObject.activeInHierarchy) { c.Done = true; return false; }
+            if (c.SteppedFrame == Time.frameCount) return false;
             switch (c.Waiting)
             {
                 case WaitForSecondsRealtime _: return Time.unscaledTime >= c.WaitUntil;
@@ -275,6 +282,7 @@ namespace UnityEngine
         static void Step(Coroutine c)
         {
             bool more;
+            c.SteppedFrame = Time.frameCount;
             try { more = c.Routine.MoveNext(); }
             catch (Exception e) { Debug.LogException(e); more = false; }
             if (!more) { c.Done = true; return; }
