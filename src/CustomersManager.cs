@@ -579,7 +579,7 @@ public class CustomersManager : MonoBehaviour
 		// piza & toping
 		else if (GameManagerScript.categoryNum == 2)
 		{
-			RecipronetWithOutTip = _gameManage.RecipeCoinsCategory2(RecipeID);
+			RecipronetWithOutTip = _gameManage.PastaRecipeCoins(RecipeID);
 		}
 
 		// The tip is an integer quarter of the base price. Example: 10 coins gives a tip of 2 and

@@ -195,6 +195,7 @@ public class ItemCookedPastaScript : MonoBehaviour {
                 // sets it back to true.
                 isCheck = false;
                 _ItemManagerPasta.readyPastaCheck(gameObject, item_num);
+                StartCoroutine(bubbleAnim(gameObject));
             }
             else
             {

@@ -180,8 +180,7 @@ public class PastaGPItemsUnlock : MonoBehaviour {
             if (GameManagerScript.currentLevel == 16)
             {
                 OlivesTopping.SetActive(true);
-                // Olives set the limit straight to 5 and tomato to 7, so each step also meets the
-                // next check's threshold.
+                // Olives set the limit straight to 5 and tomato to 7.
                 _ReadFileXml.RecipesCategory2Limit = 5;
                 _ReadFileXml.WriteCategoryAndLevelTierData();
             }
@@ -191,7 +190,7 @@ public class PastaGPItemsUnlock : MonoBehaviour {
             OlivesTopping.SetActive(true);
         }
 
-        if (_ReadFileXml.RecipesCategory2Limit < 5)
+        if (_ReadFileXml.RecipesCategory2Limit < 7)
         {
             if (GameManagerScript.currentLevel == 18)
             {

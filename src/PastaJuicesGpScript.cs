@@ -27,13 +27,13 @@ public class PastaJuicesGpScript : MonoBehaviour {
     // Use this for initialization
     void Start () {
         _gameManager = FindObjectOfType<GameManagerScript>();
-        // Fill time is read from the burger machine and juice keys. An unfinished tutorial forces
+        // Fill time is read from the juice machine key. An unfinished tutorial forces
         // 5 s no matter the upgrade.
-        if (PlayerPrefs.GetInt("BurgerJuiceMachine") == 1)
+        if (PlayerPrefs.GetInt("PastaJuiceMachine") == 1)
         {
             totalCookingTime = 5;
         }
-        else if (PlayerPrefs.GetInt("BurgerJuiceMachine") == 2)
+        else if (PlayerPrefs.GetInt("PastaJuiceMachine") == 2)
             totalCookingTime = 3;
         if (PlayerPrefs.GetInt("TutorialDone") == 0)
         {
@@ -109,7 +109,7 @@ public class PastaJuicesGpScript : MonoBehaviour {
         yield return new WaitForSeconds(0.23f);
         // The full sprite index comes from the saved juice level, so ColaFull needs an entry for
         // each level stored.
-        GetComponent<SpriteRenderer>().sprite = ColaFull[PlayerPrefs.GetInt("BurgerJuice")];
+        GetComponent<SpriteRenderer>().sprite = ColaFull[PlayerPrefs.GetInt("PastaJuiceGlass")];
         yield return new WaitForSeconds(0.1f);
         transform.localPosition = JuiceOnTrayPos;
         timerParent.SetActive(false);
