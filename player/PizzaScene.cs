@@ -95,7 +95,9 @@ public static partial class Scenes
             hint.SetActive(false);
         }
         for (int i = 0; i < 3; i++) new GameObject("burnProofer[" + i + "]").transform.SetParent(boosts.burnProofer.transform, false);
-        foreach (var shown in new[] { ui.levelCompletePopup, ui.levelFailedPopup, game.DontLoseObject, game.DontBurnObject, game.DontThrowObject, game.TrashImg })
+        foreach (var shown in new[] { ui.levelCompletePopup, ui.levelFailedPopup, game.DontLoseObject, game.DontBurnObject, game.DontThrowObject, game.TrashImg,
+            ui.pausePopup, boosts.OutOfCustomersPopup, boosts.OutOfTimerPopup, boosts.OutOfCandyPopup, boosts.BurnProofPurchasePopup,
+            boosts.CustomersInAppPopup, boosts.TimerInAppPopup, boosts.CandyInAppPopup, boosts.BurnSpoonInAppPopup })
             Art(shown);
         return game;
     }

@@ -83,7 +83,8 @@ public static class Program
             var sprite = go.GetComponent<SpriteRenderer>();
             if (text != null && text.enabled && text.text != "") Console.WriteLine("  " + go.name + ": \"" + text.text + "\"");
             else if (image != null && image.enabled && image.sprite != null)
-                Console.WriteLine("  " + go.name + ": " + image.sprite.name + (image.fillAmount < 1 ? " (fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + ")" : ""));
+                Console.WriteLine("  " + go.name + ": " + image.sprite.name + (image.fillAmount < 1 ? " (fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + ")" : "")
+                    + (go.GetComponent<Button>() is Button b && !b.interactable ? " (not interactable)" : ""));
             else if (sprite != null && sprite.enabled && sprite.sprite != null) Console.WriteLine("  " + go.name + ": " + sprite.sprite.name);
         }
     }

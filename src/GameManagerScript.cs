@@ -618,7 +618,6 @@ public class GameManagerScript : MonoBehaviour
 
 		starsInLevel();
 
-		PlayerPrefs.SetInt("totalCoins", (PlayerPrefs.GetInt("totalCoins") + coinsInLevels));
 
 
 		if (currentLevel < 20&& _TaskReadXml.levelTiers[currentLevel- 1] < 4)

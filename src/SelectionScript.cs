@@ -324,8 +324,6 @@ public class SelectionScript : MonoBehaviour
         GameManagerScript.stopCustomerTime = false;
         GameManagerScript.timerPopupBarRun = true;
 
-        burnProoferBool = false;
-
         loadingScreen.SetActive(true);
     }
 

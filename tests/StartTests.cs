@@ -45,6 +45,7 @@ public class StartTests
         Assert.True(Exit.stopAtLoading);
         Assert.True(Game.Get<LoadingScript>().isLoading);
         Assert.Contains("SelectionScene", Game.Run("wait 5.2"));
+        Assert.Equal("SelectionScene", Game.Scene);
     }
 
     [Fact]
