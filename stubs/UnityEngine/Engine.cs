@@ -349,7 +349,7 @@ namespace UnityEngine
         }
 
         static bool Serialized(FieldInfo f, Type owner) =>
-            !f.IsNotSerialized && (owner.Assembly == typeof(Engine).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField)));
+            !f.IsDefined(typeof(NonSerializedAttribute)) && (owner.Assembly == typeof(Engine).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField)));
 
         static object CopyValue(object value, Dictionary<Object, Object> map)
         {
