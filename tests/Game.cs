@@ -27,6 +27,24 @@ public static class Game
         Program.Boot();
     }
 
+    /// <summary>Opens a shop at a level as the level map leaves it: its goals all off but those set, orders seeded.</summary>
+    public static void Level(string scene, int level, Action goals, int seed = 1, bool tutorial = false)
+    {
+        Fresh();
+        PlayerPrefs.SetInt("TutorialDone", tutorial ? 0 : 1);
+        GameManagerScript.Total_Customers = GameManagerScript.Total_Coins = GameManagerScript.Total_Time = -1;
+        GameManagerScript.Total_ServeDishes = GameManagerScript.Total_Likes = -1;
+        GameManagerScript.DontBurn = GameManagerScript.DontLose = GameManagerScript.DontThrow = -1;
+        GameManagerScript.coinsInLevels = 0;
+        GameManagerScript.StarsArray = new int[60];
+        SelectionScript.burnProoferBool = false;
+        GameManagerScript.currentLevel = level;
+        GameManagerScript.categoryNum = scene == "NewPastaGP" ? 2 : 1;
+        goals?.Invoke();
+        UnityEngine.Random.InitState(seed);
+        Engine.LoadNow(scene);
+    }
+
     /// <summary>Runs player commands and returns what they printed.</summary>
     public static string Run(params string[] commands)
     {

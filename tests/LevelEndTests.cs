@@ -9,21 +9,7 @@ using G = GameManagerScript;
 
 public class LevelEndTests
 {
-    /// <summary>Opens the pizza shop at a level with only the goals set here, the tutorial done, orders seeded.</summary>
-    static void Level(int level, Action goals = null)
-    {
-        Game.Fresh();
-        PlayerPrefs.SetInt("TutorialDone", 1);
-        G.Total_Customers = G.Total_Coins = G.Total_Time = G.Total_ServeDishes = G.Total_Likes = -1;
-        G.DontBurn = G.DontLose = G.DontThrow = -1;
-        G.coinsInLevels = 0;
-        G.StarsArray = new int[60];
-        SelectionScript.burnProoferBool = false;
-        G.currentLevel = level;
-        goals?.Invoke();
-        UnityEngine.Random.InitState(1);
-        Engine.LoadNow("NewPizzaGP");
-    }
+    static void Level(int level, Action goals = null) => Game.Level("NewPizzaGP", level, goals);
 
     static G Manager => Game.Get<G>();
     static BoostManagerScript Boosts => Game.Get<BoostManagerScript>();

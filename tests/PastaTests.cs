@@ -7,20 +7,7 @@ using G = GameManagerScript;
 
 public class PastaTests
 {
-    /// <summary>Opens the pasta shop at a level as the level map leaves it, the tutorial done: its goals all off but those set, orders seeded.</summary>
-    static void Level(int level, int seed = 1, Action goals = null)
-    {
-        Game.Fresh();
-        PlayerPrefs.SetInt("TutorialDone", 1);
-        G.Total_Customers = G.Total_Coins = G.Total_Time = G.Total_ServeDishes = G.Total_Likes = -1;
-        G.DontBurn = G.DontLose = G.DontThrow = -1;
-        G.coinsInLevels = 0;
-        SelectionScript.burnProoferBool = false;
-        (G.currentLevel, G.categoryNum) = (level, 2);
-        goals?.Invoke();
-        UnityEngine.Random.InitState(seed);
-        Engine.LoadNow("NewPastaGP");
-    }
+    static void Level(int level, int seed = 1, Action goals = null) => Game.Level("NewPastaGP", level, goals, seed);
 
     static GameObject Find(string name) => Program.Find(name);
     static CustomerControll[] Customers => Game.Get<CustomersManager>().CurrentlyAvailableCustomers.ToArray();

@@ -7,20 +7,7 @@ using G = GameManagerScript;
 
 public class PizzaTests
 {
-    /// <summary>Opens the pizza shop at a level as the level map leaves it: its goals all off but those set, orders seeded.</summary>
-    static void Level(int level, int seed = 1, Action goals = null, bool tutorial = false)
-    {
-        Game.Fresh();
-        PlayerPrefs.SetInt("TutorialDone", tutorial ? 0 : 1);
-        G.Total_Customers = G.Total_Coins = G.Total_Time = G.Total_ServeDishes = G.Total_Likes = -1;
-        G.DontBurn = G.DontLose = G.DontThrow = -1;
-        G.coinsInLevels = 0;
-        SelectionScript.burnProoferBool = false;
-        G.currentLevel = level;
-        goals?.Invoke();
-        UnityEngine.Random.InitState(seed);
-        Engine.LoadNow("NewPizzaGP");
-    }
+    static void Level(int level, int seed = 1, Action goals = null, bool tutorial = false) => Game.Level("NewPizzaGP", level, goals, seed, tutorial);
 
     static GameObject Find(string name) => Program.Find(name);
     static CustomerControll[] Customers => Game.Get<CustomersManager>().CurrentlyAvailableCustomers.ToArray();
