@@ -61,12 +61,7 @@ public static partial class Scenes
     {
         var plate = Art(new GameObject("PastaPlate")).AddComponent<ReadyPastaScript>();
         (plate.prefKeyPasta, plate.prefKeyWhiteSauce, plate.prefKeyRedSauce) = ("PastaPref", "WhiteSauce", "RedSauce");
-        foreach (var layer in plateLayers)
-        {
-            var go = Art(new GameObject("PastaPlate." + layer));
-            go.transform.SetParent(plate.transform, false);
-            go.SetActive(layer == "Pasta");
-        }
+        AddLayers(plate.gameObject, plateLayers);
         Fill(3, plate);
         return Engine.Prefab(plate.gameObject);
     }

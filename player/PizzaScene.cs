@@ -139,13 +139,19 @@ public static partial class Scenes
     {
         var stage = new GameObject(name);
         stage.transform.SetParent(pizza.transform, false);
-        foreach (var layer in pizzaLayers)
+        return AddLayers(stage, pizzaLayers);
+    }
+
+    /// <summary>Gives the object a child of each layer, named "object.layer" and showing its name, all but the first hidden.</summary>
+    static GameObject AddLayers(GameObject parent, string[] layers)
+    {
+        foreach (var layer in layers)
         {
-            var go = Art(new GameObject(name + "." + layer));
-            go.transform.SetParent(stage.transform, false);
-            go.SetActive(layer == "Base");
+            var go = Art(new GameObject(parent.name + "." + layer));
+            go.transform.SetParent(parent.transform, false);
+            go.SetActive(layer == layers[0]);
         }
-        return stage;
+        return parent;
     }
 
     /// <summary>A drink glass: fills, then serves recipe 2 on a tap.</summary>

@@ -119,7 +119,6 @@ public static partial class Scenes
         if (!(made is GameObject go) || type == typeof(GameObject)) return made;
         if (type == typeof(Transform)) return go.transform;
         if (type == typeof(Renderer)) type = typeof(SpriteRenderer);
-        return (Object)typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null)
-            ?? go.AddComponent(type);
+        return go.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType) ?? go.AddComponent(type);
     }
 }

@@ -101,11 +101,8 @@ public static partial class Scenes
     static void Hide(MonoBehaviour script, params string[] shown)
     {
         foreach (var f in script.GetType().GetFields())
-            if (f.GetValue(script) is GameObject go)
-            {
-                if (go.GetComponent<Text>() == null && go.GetComponent<Image>() == null) Blank(go, f.Name);
-                go.SetActive(shown.Contains(f.Name));
-            }
+            if (f.GetValue(script) is GameObject go && go.GetComponent<Text>() == null && go.GetComponent<Image>() == null) Blank(go, f.Name);
+        Shut(script, shown);
     }
 
     static GameObject Blank(GameObject go, string sprite)

@@ -45,6 +45,14 @@ public static class Game
         Engine.LoadNow(scene);
     }
 
+    /// <summary>Opens the active shop again at another level, keeping what is saved, and runs its first frames.</summary>
+    public static void Reopen(int level)
+    {
+        GameManagerScript.currentLevel = level;
+        Engine.LoadNow(Scene);
+        Run("wait 0.1");
+    }
+
     /// <summary>Runs player commands and returns what they printed.</summary>
     public static string Run(params string[] commands)
     {

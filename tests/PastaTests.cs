@@ -103,23 +103,17 @@ public class PastaTests
         Game.Run("click Pasta", "click Pasta", "click Pasta", "click WhiteSauce", "click WhiteSauce", "click WhiteSauce");
         Assert.Equal((2, 2), (Game.Get<PastaManagerScript>().pastaCount, Game.Get<ItemManagerPastaScript>().SauceCount));
 
-        G.currentLevel = 13;
-        Engine.LoadNow("NewPastaGP");
-        Game.Run("wait 0.1");
+        Game.Reopen(13);
         Assert.Equal(3, xml.RecipesCategory2Limit);
         Assert.Contains("<RecipesCategory2 Limit=\"3\" />", File.ReadAllText("LevelUnlock.dat"));
         Assert.NotNull(Find("RedSauce"));
 
-        G.currentLevel = 16;
-        Engine.LoadNow("NewPastaGP");
-        Game.Run("wait 0.1");
+        Game.Reopen(16);
         Assert.Equal(5, xml.RecipesCategory2Limit);
         Assert.NotNull(Find("Olives"));
         Assert.Null(Find("Tomato"));
 
-        G.currentLevel = 18;
-        Engine.LoadNow("NewPastaGP");
-        Game.Run("wait 0.1");
+        Game.Reopen(18);
         Assert.Equal(7, xml.RecipesCategory2Limit);
         Assert.NotNull(Find("Tomato"));
         Game.Run("wait 8");

@@ -148,16 +148,12 @@ public class PizzaTests
         Game.Run("click RoundBase", "click RoundBase", "click RoundBase");
         Assert.Equal(2, Game.Get<ItemSelectedManager>().itemSelectionCount1);
 
-        G.currentLevel = 8;
-        Engine.LoadNow("NewPizzaGP");
-        Game.Run("wait 0.1");
+        Game.Reopen(8);
         Assert.Equal(11, xml.RecipesCategory1Limit);
         Assert.NotNull(Find("Olives"));
         Assert.Null(Find("GarlicMachine"));
 
-        G.currentLevel = 10;
-        Engine.LoadNow("NewPizzaGP");
-        Game.Run("wait 0.1");
+        Game.Reopen(10);
         Assert.Equal(12, xml.RecipesCategory1Limit);
         Assert.NotNull(Find("GarlicMachine"));
         Game.Run("wait 8");
