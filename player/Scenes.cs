@@ -29,6 +29,7 @@ public static partial class Scenes
         var xml = Add<LevelTaskReadXml>();
         xml.categoryUnlock = 2;
         xml.levelTiers[0] = 1;
+        xml.RecipesCategory1Limit = 2;
         Fill(1, built.ToArray());
     }
 

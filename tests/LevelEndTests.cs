@@ -39,6 +39,7 @@ public class LevelEndTests
         {
             (G.Total_Time, G.Total_ServeDishes) = (1, 0);
             Game.Get<LevelTaskReadXml>().levelTiers[9] = 1;
+            Game.Get<LevelTaskReadXml>().RecipesCategory1Limit = 11;
         });
         Game.Run("wait 5.5");
         Assert.True(UI.levelCompletePopup.activeSelf);

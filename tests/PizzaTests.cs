@@ -19,8 +19,7 @@ public class PizzaTests
         Game.Run("wait 8");
         Assert.Equal(new[] { 0, 1, 2 }, Customers.Select(c => c.mySeat));
         Assert.All(Customers, c => Assert.True(c.isOnSeat));
-        Assert.All(Customers, c => Assert.Contains(c.ordersList[0], new[] { 1, 3 }));
-        Assert.All(Customers, c => Assert.True(c.ordersList.Count <= 2 && c.ordersList.Skip(1).All(o => o == 2)));
+        Assert.All(Customers, c => Assert.Equal(new[] { 1, 2 }.Take(c.ordersList.Count), c.ordersList));
         Assert.Equal("PizzaRecipeOrders/Order" + Customers[0].ordersList[0], Customers[0].orderItems[0].GetComponent<SpriteRenderer>().sprite.name);
         Assert.False(Customers[0].likesIcon.activeSelf);
 
@@ -129,13 +128,22 @@ public class PizzaTests
     [Fact]
     public void ItemsShowAsTheLevelAndTheSavedUpgradesAllowAndTheRecipeLimitRisesToTwelve()
     {
-        Level(6, goals: () =>
+        Level(2, goals: () =>
         {
             foreach (var key in new[] { "PizzaSauceTopping", "PizzaOvenMachine", "PizzaJuiceMachine", "RoundPizzaPlates" }) PlayerPrefs.SetInt(key, 1);
             PlayerPrefs.SetInt("PizzaSauceTopping", 2);
         });
         Game.Run("wait 0.1");
         var xml = Game.Get<LevelTaskReadXml>();
+        Assert.Equal(2, xml.RecipesCategory1Limit);
+        Assert.Null(Find("SquareBase"));
+
+        Game.Reopen(3);
+        Assert.Equal(3, xml.RecipesCategory1Limit);
+        Assert.Contains("<RecipesCategory1 Limit=\"3\" />", File.ReadAllText("LevelUnlock.dat"));
+        Assert.NotNull(Find("SquareBase"));
+
+        Game.Reopen(6);
         Assert.Equal(7, xml.RecipesCategory1Limit);
         Assert.Contains("<RecipesCategory1 Limit=\"7\" />", File.ReadAllText("LevelUnlock.dat"));
         Assert.Equal(new[] { true, true, true, true, false, false }, new[] { "SquareBase", "Sauce", "Pepperoni", "Capsicum", "Olives", "Mushrooms" }.Select(n => Find(n) != null));

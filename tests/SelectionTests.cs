@@ -113,6 +113,8 @@ public class SelectionTests
         Game.Run("press PizzaPepproniTopping.PurchasingPopupActive");
         Assert.True(map.LockPanel.activeSelf);
         Assert.Equal("Complete Level 5 to unlock", pepperoni.LockText.text);
+        Game.Run("press SelectionScript.LockPopupClose", "press SquarePizza.PurchasingPopupActive");
+        Assert.Equal("Complete Level 2 to unlock", Program.Find("SquarePizza").GetComponent<ItemsPurchasedScript>().LockText.text);
 
         var sauce = Program.Find("PizzaSauceTopping").GetComponent<ItemsPurchasedScript>();
         Assert.Equal("500", sauce.NeededCoins.GetComponent<Text>().text);

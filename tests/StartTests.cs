@@ -20,7 +20,7 @@ public class StartTests
         var saved = File.ReadAllText("LevelUnlock.dat");
         Assert.Contains("<Category Unlock=\"2\" />", saved);
         Assert.Contains("<Level1 Tiers=\"1\" />", saved);
-        Assert.Contains("<RecipesCategory1 Limit=\"3\" />", saved);
+        Assert.Contains("<RecipesCategory1 Limit=\"2\" />", saved);
 
         PlayerPrefs.SetInt("totalCoins", 50);
         File.WriteAllText("LevelUnlock.dat", saved.Replace("<Level2 Tiers=\"0\" />", "<Level2 Tiers=\"3\" />"));
