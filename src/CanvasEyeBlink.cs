@@ -31,6 +31,7 @@ public class CanvasEyeBlink : MonoBehaviour
 				ImgOfThis.enabled = true;
 				yield return new WaitForSeconds (.1f);
 				ImgOfThis.enabled = false;
+				yield return new WaitForSeconds (.1f);
 			}
 
 			yield return new WaitForSeconds (ran);

@@ -12,9 +12,9 @@ public class CookingItemSelection : MonoBehaviour
 	void Start () {
         _soundController = FindObjectOfType<SoundController>();
         _gameManager = FindObjectOfType<GameManagerScript>();
-        // This runs on every Start, so the saved level for prefKey is always 1 here and any
-        // earlier value is overwritten.
-        PlayerPrefs.SetInt(prefKey, 1);
+        // The saved level for prefKey starts at 1; a level raised earlier is kept.
+        if (PlayerPrefs.GetInt(prefKey) < 1)
+            PlayerPrefs.SetInt(prefKey, 1);
     }
 
     void OnMouseDown()
@@ -30,8 +30,8 @@ public class CookingItemSelection : MonoBehaviour
     /// </summary>
     public void itemAdd()
     {
-        // At most 3 items at a time. With the level set to 1 in Start, this passes only while
-        // itemCount is 0 or 1, so in practice at most two items can be added.
+        // At most 3 items at a time, and no more than the saved level plus one: at level 1 this
+        // passes only while itemCount is 0 or 1, so at most two items can be added.
         if (_itemManager.itemCount < 3 && PlayerPrefs.GetInt(prefKey) >= _itemManager.itemCount)
         {
             _soundController.playCookingSound();

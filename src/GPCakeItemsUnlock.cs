@@ -171,9 +171,8 @@ public class GPCakeItemsUnlock : MonoBehaviour
             PanCakeDish3.SetActive(false);
         }
 
-        // Switched on before the level is checked, so this lock stays on for every saved level
-        // because no branch below turns it off.
-        RoundCakeDishesLock1.SetActive(true);
+        // Switched off before the level is checked; only level 0 turns it back on.
+        RoundCakeDishesLock1.SetActive(false);
         if (PlayerPrefs.GetInt("RoundCakeDishes") == 0)
         {
             RoundCakeDishesLock1.SetActive(true);

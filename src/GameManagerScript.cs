@@ -670,7 +670,8 @@ public class GameManagerScript : MonoBehaviour
 			PlayerPrefsX.SetIntArray ("StarsArray", StarsArray);
 			StartCoroutine(starsAnim(StarsValue));
 		}
-		StartCoroutine(starsAnim(StarsValue));
+		else
+			StartCoroutine(starsAnim(StarsValue));
 
 
 	}

@@ -244,8 +244,7 @@ public class ItemManager : MonoBehaviour
                         // no other item is tried.
                         break;
                     }
-                    // Unlike chocolate, a strawberry hit has no break, so the loop goes on and may
-                    // also add strawberry to later items.
+                    // As with chocolate, a strawberry hit ends the loop, so only one item gets it.
                     if (toppingNum == 4 && !_ItemScript.isStrawberry && !_ItemScript.isChocolate)
                     {
                         _ItemScript.isStrawberry = true;
@@ -259,20 +258,22 @@ public class ItemManager : MonoBehaviour
                             _ItemScript.recipe_item = 10;
                             _ItemScript.AddToppingRoundCake(3);
                         }
+                        break;
                     }
                     else if (toppingNum == 5)
                     {
                         Debug.Log("topping -- " + toppingNum + "    --isChocolate"
                         + _ItemScript.isChocolate + "  Spr+chocolate " + _ItemScript.isSprinklesChocolate);
                         // Sprinkles need chocolate codes 7 or 8, giving 12, or strawberry codes 9
-                        // or 10, giving 13. The break below ends the loop after the first item
-                        // either way, even when nothing was added.
+                        // or 10, giving 13. The first item that takes them ends the loop; items
+                        // without them are passed over.
                         if (_ItemScript.isChocolate && !_ItemScript.isSprinklesChocolate
                             && (_ItemScript.recipe_item == 7 || _ItemScript.recipe_item == 8))
                         {
                             _ItemScript.isSprinklesChocolate = true;
                             _ItemScript.recipe_item = 12;
                             _ItemScript.transform.GetChild(1).gameObject.SetActive(true);
+                            break;
                         }
                         else if (_ItemScript.isStrawberry && !_ItemScript.isSprinklesStrawberry)
                         {
@@ -281,9 +282,9 @@ public class ItemManager : MonoBehaviour
                                 _ItemScript.isSprinklesStrawberry = true;
                                 _ItemScript.recipe_item = 13;
                                 _ItemScript.transform.GetChild(1).gameObject.SetActive(true);
+                                break;
                             }
                         }
-                        break;
                     }
                 }
             }

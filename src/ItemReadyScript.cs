@@ -135,7 +135,7 @@ public class ItemReadyScript : MonoBehaviour
                     _tutorialScript.ParentDisable();
                     // isMatch keeps the item from being served twice during the 0.4 s before it is
                     // destroyed.
-                    if (_customerManager.OrderMatching(recipe_item, this.gameObject) && !isMatch)
+                    if (!isMatch && _customerManager.OrderMatching(recipe_item, this.gameObject))
                     {
                         isMatch = true;
                         _itemManager.readyItemSlotBool[this.Index_Num] = false;
@@ -147,7 +147,7 @@ public class ItemReadyScript : MonoBehaviour
             }
             else
             {
-                if (_customerManager.OrderMatching(recipe_item, this.gameObject) && !isMatch)
+                if (!isMatch && _customerManager.OrderMatching(recipe_item, this.gameObject))
                 {
                     isMatch = true;
                     _itemManager.readyItemSlotBool[this.Index_Num] = false;

@@ -110,7 +110,7 @@ public class MeatReadyScript : MonoBehaviour
 				{
 					_tutorialScript.ParentDisable();
 					// isMatch guards against serving twice during the 0.4 second delayed destroy.
-					if (_customerManager.OrderMatching(recipe_item, this.gameObject) && !isMatch)
+					if (!isMatch && _customerManager.OrderMatching(recipe_item, this.gameObject))
 					{
 						isMatch = true;
 						_meatManager.readyMeatSlotBool[Index_Num] = false;
@@ -122,7 +122,7 @@ public class MeatReadyScript : MonoBehaviour
 			}
 			else
 			{
-				if (_customerManager.OrderMatching(recipe_item, this.gameObject) && !isMatch)
+				if (!isMatch && _customerManager.OrderMatching(recipe_item, this.gameObject))
 				{
 					isMatch = true;
 					_meatManager.readyMeatSlotBool[Index_Num] = false;

@@ -203,7 +203,7 @@ public class PizzaSelectedScript : MonoBehaviour {
                     // isMatch keeps a pizza from matching a second order during the 0.4 s before
                     // it is destroyed. No burning coroutine is stopped here because the burn timer
                     // never starts during the tutorial.
-                    if (_customerManager.OrderMatchingWithRecipe(recipeList, this.gameObject) && !isMatch)
+                    if (!isMatch && _customerManager.OrderMatchingWithRecipe(recipeList, this.gameObject))
                     {
 
                         isMatch = true;
@@ -232,7 +232,7 @@ public class PizzaSelectedScript : MonoBehaviour {
                 // When the order matches, the burning countdown is stopped before the oven slot is
                 // released. The 0.4 s destroy delay lets the out-of-oven look show before the
                 // pizza disappears.
-                if (_customerManager.OrderMatchingWithRecipe(recipeList, this.gameObject) && !isMatch)
+                if (!isMatch && _customerManager.OrderMatchingWithRecipe(recipeList, this.gameObject))
                 {
                     isMatch = true;
                     isServed = true;
@@ -241,7 +241,8 @@ public class PizzaSelectedScript : MonoBehaviour {
                     parentOutOvenPizza.SetActive(true);
                     // burningCoroutine is assigned only when the burn timer started, so with the
                     // burn proofer active it is still unset here.
-                    StopCoroutine(burningCoroutine);
+                    if (burningCoroutine != null)
+                        StopCoroutine(burningCoroutine);
                     _ovenItemManager.itemSlotBool[Index_Oven] = false;
                     _ovenItemManager.ovenOpenActive(Index_Oven);
                     _ovenItemManager.itemCount -= 1;

@@ -122,7 +122,7 @@ public class ReadyBunScript : MonoBehaviour
         {
             // A match removes the bun from the manager at once but destroys it after 0.4 s, and
             // isMatch blocks a second serve in that gap.
-            if (_customerManager.OrderMatchingWithRecipe(recipeList, this.gameObject) && !isMatch)
+            if (!isMatch && _customerManager.OrderMatchingWithRecipe(recipeList, this.gameObject))
             {              
                 isMatch = true;
                 _bunManager.BunSlotBool[Index_Num] = false;

@@ -113,7 +113,7 @@ public class ReadyDonutScript : MonoBehaviour
 
                     // isMatch stops a second click during the 0.4 s destroy delay from serving or
                     // freeing the slot twice.
-                    if (_customerManager.OrderMatching(recipe_item, this.gameObject)&&!isMatch)
+                    if (!isMatch && _customerManager.OrderMatching(recipe_item, this.gameObject))
                     {
                         isMatch = true;
                         _donutManager.readyDonutSlotBool[Index_Num] = false;
@@ -124,7 +124,7 @@ public class ReadyDonutScript : MonoBehaviour
                 }
             }
             else {
-                if (_customerManager.OrderMatching(recipe_item, this.gameObject) && !isMatch)
+                if (!isMatch && _customerManager.OrderMatching(recipe_item, this.gameObject))
                 {
                     isMatch = true;
                     _donutManager.readyDonutSlotBool[Index_Num] = false;

@@ -114,7 +114,7 @@ public class ReadyPastaScript : MonoBehaviour {
         {
 			// isMatch stops a second tap during the 0.4 s destroy delay from freeing the slot and
 			// decrementing the count twice.
-			if (_customerManager.OrderMatchingWithRecipe (recipeList, this.gameObject) && !isMatch) {
+			if (!isMatch && _customerManager.OrderMatchingWithRecipe (recipeList, this.gameObject)) {
 				isMatch = true;
 				_pastaManager.PastaSlotBool [Index_Num] = false;
 				_pastaManager.pastaCount--;

@@ -104,7 +104,7 @@ public class ReadySteakScript : MonoBehaviour {
 
             // isMatch stops a second order match in the 0.4 s before destruction. A tap that finds
             // no match arms the double-tap trash check.
-            if (_customerManager.OrderMatchingWithRecipe(recipeList, this.gameObject) && !isMatch)
+            if (!isMatch && _customerManager.OrderMatchingWithRecipe(recipeList, this.gameObject))
             {
 
                 isMatch = true;

@@ -11,12 +11,13 @@ public class SMS_MainmenuManager : MonoBehaviour
 	
 	private GameObject	btnGO;
 	private bool		isAnim = true;		
+	private Coroutine	popAnim;
 	public GameObject 	loadingScreen;
 
 	void Start () 
 	{
 		_soundController = FindObjectOfType<SoundController>();
-		StartCoroutine (PopAnimE ());
+		popAnim = StartCoroutine (PopAnimE ());
 		AdsController._adsController.MAIN_MENU ();
 		if (_soundController != null)
 			_soundController.PlayBgMusic ();
@@ -27,7 +28,7 @@ public class SMS_MainmenuManager : MonoBehaviour
 		Exit.stopAtLoading = true;
 		btnGO = playBtnGO;
 		isAnim = false;
-		StopCoroutine (PopAnimE ());
+		StopCoroutine (popAnim);
 		playBtnGO.transform.localScale = Vector3.one;
 		StartCoroutine (ButtonClickAnimE ());
 		loadingScreen.SetActive (true);

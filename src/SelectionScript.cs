@@ -28,6 +28,7 @@ public class SelectionScript : MonoBehaviour
     public Text totalCoins;
     public Text totalSpoons;
     public int lastSelectItem = -1;
+    Coroutine taskItemClose;
 
 
     //Level Assigning Variables
@@ -551,7 +552,7 @@ public class SelectionScript : MonoBehaviour
         if (lastSelectItem == itemNum)
         {
             lastSelectItem = -1;
-            StartCoroutine(PopupAnimReverse(TaskItemPopup));
+            taskItemClose = StartCoroutine(PopupAnimReverse(TaskItemPopup));
         }
         else
         {
@@ -599,12 +600,15 @@ public class SelectionScript : MonoBehaviour
                 TaskItemPopup.transform.localPosition = new Vector3(0f, 140f, 0f);
                 TaskItemText.text = "Careful! Don't burn anything!";
             }
+            // A close still running would hide the tip it has just reopened.
+            if (taskItemClose != null)
+                StopCoroutine(taskItemClose);
             StartCoroutine(PopupAnimForward(TaskItemPopup));
         }
     }
     public void TaskItemPopupClose()
     {
         lastSelectItem = -1;
-        StartCoroutine(PopupAnimReverse(TaskItemPopup));
+        taskItemClose = StartCoroutine(PopupAnimReverse(TaskItemPopup));
     }
 }

@@ -85,6 +85,7 @@ public class TaskTextSet : MonoBehaviour {
             }
             else
             {
+                burnProofer.transform.GetChild(2).gameObject.SetActive(false);
                 burnProoferCountText.text = PlayerPrefs.GetInt("AddBurnProofBoost").ToString();
             }
         }
@@ -200,13 +201,13 @@ public class TaskTextSet : MonoBehaviour {
 
 
     /// <summary>
-    /// With none in stock, a tap opens the purchase popup. Otherwise the tap toggles the boost:
-    /// switching it on spends one from the saved count at once, and switching it off refunds that
-    /// one, so the stored count already reflects a boost that is armed.
+    /// With none in stock and none armed, a tap opens the purchase popup. Otherwise the tap toggles
+    /// the boost: switching it on spends one from the saved count at once, and switching it off
+    /// refunds that one, so the stored count already reflects a boost that is armed.
     /// </summary>
     public void burnProoferClick()
     {
-        if (PlayerPrefs.GetInt("AddBurnProofBoost") == 0)
+        if (PlayerPrefs.GetInt("AddBurnProofBoost") == 0 && !SelectionScript.burnProoferBool)
         {
             _selectionScript.InAppPopup();
             _inappPurcahseScript.boostBtn();
@@ -262,10 +263,10 @@ public class TaskTextSet : MonoBehaviour {
     {
         _soundController.PopupOpenSound();
         obj.SetActive(true);
-        // Both animations ignore time scale, so they still play while the game is paused with
-        // timeScale set to 0.
+        // The animations and waits ignore time scale, so they still play while the game is paused
+        // with timeScale set to 0.
         iTween.ScaleTo(obj.gameObject, iTween.Hash("time", .2f, "scale", new Vector3(1.1f, 1.1f, 1f), "easeType", iTween.EaseType.linear, "ignoretimescale", true));
-        yield return new WaitForSeconds(.2f);
+        yield return new WaitForSecondsRealtime(.2f);
         iTween.ScaleTo(obj.gameObject, iTween.Hash("time", .1f, "scale", new Vector3(1f, 1f, 1f), "easeType", iTween.EaseType.linear, "ignoretimescale", true));
     }
 
@@ -273,9 +274,9 @@ public class TaskTextSet : MonoBehaviour {
     {
         _soundController.PlayButtonTap1Sound();
         iTween.ScaleTo(obj.gameObject, iTween.Hash("time", .1f, "scale", new Vector3(1.1f, 1.1f, 1f), "easeType", iTween.EaseType.linear, "ignoretimescale", true));
-        yield return new WaitForSeconds(.1f);
+        yield return new WaitForSecondsRealtime(.1f);
         iTween.ScaleTo(obj.gameObject, iTween.Hash("time", .3f, "scale", new Vector3(0f, 0f, 1f), "easeType", iTween.EaseType.linear, "ignoretimescale", true));
-        yield return new WaitForSeconds(.3f);
+        yield return new WaitForSecondsRealtime(.3f);
         // Stopping the tween before hiding the popup keeps a leftover scale tween from acting on
         // it when it is next shown.
         iTween.Stop(obj);
@@ -283,7 +284,7 @@ public class TaskTextSet : MonoBehaviour {
     }
     IEnumerator delayPanelOff(GameObject panel)
     {
-        yield return new WaitForSeconds(0.32f);
+        yield return new WaitForSecondsRealtime(0.32f);
         panel.SetActive(false);
     }
 
@@ -300,6 +301,10 @@ public class TaskTextSet : MonoBehaviour {
         TaskLikesCustomersObject.SetActive(false);
         TaskDontLoseIcon.SetActive(false);
         TaskDontThrowFood.SetActive(false);
+        TaskDontBurnFood.SetActive(false);
+        TaskCoinsInText.gameObject.SetActive(false);
+        TaskServeDishesInText.gameObject.SetActive(false);
+        TaskLikesCustomersInText.gameObject.SetActive(false);
 
         burnProoferLock.SetActive(true);
         burnProofer.SetActive(false);

@@ -34,7 +34,8 @@ public class PastaTests
         Assert.Null(Pot);
         Assert.Equal((0, false), (Game.Get<ItemManagerPastaScript>().SauceCount, Game.Get<ItemManagerPastaScript>().itemSlotBool[0]));
 
-        Game.Run("click PastaPlate(Clone)");
+        Assert.Contains(Customers.Skip(1), c => c.ordersList.Contains(1));
+        Game.Run("click PastaPlate(Clone)", "wait 0.1", "click PastaPlate(Clone)");
         var game = Game.Get<G>();
         Assert.Equal((15, 3, 18), (game.CoinsWithOutTip, game.CoinTips, G.coinsInLevels));
         Assert.Equal(1, game.serveDishesInLevels);

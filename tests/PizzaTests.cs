@@ -89,12 +89,14 @@ public class PizzaTests
         Game.Run("press BoostManagerScript.burnProoferClick");
         Assert.True(SelectionScript.burnProoferBool);
         Assert.Equal(2, PlayerPrefs.GetInt("AddBurnProofBoost"));
-        Game.Run("click RoundBase", "click Cheese", "click RoundPizza(Clone)", "wait 30");
+        Game.Run("wait 2", "click RoundBase", "click Sauce", "click Cheese", "click RoundPizza(Clone)", "wait 5.5", "click RoundPizza(Clone)");
+        var oven = Game.Get<OvenItemManagerScript>();
+        Assert.Equal((false, 0, 1), (oven.itemSlotBool[0], oven.itemCount, Game.Get<G>().serveDishesInLevels));
+        Game.Run("wait 0.5", "click RoundBase", "click Cheese", "click RoundPizza(Clone)", "wait 30");
         pizza = Find("RoundPizza(Clone)").GetComponent<PizzaSelectedScript>();
         Assert.True(pizza.isCooked && !pizza.isBurn);
         Game.Run("click RoundPizza(Clone)", "click RoundPizza(Clone)");
         Assert.Null(Find("RoundPizza(Clone)"));
-        var oven = Game.Get<OvenItemManagerScript>();
         Assert.Equal((false, 0, true), (oven.itemSlotBool[0], oven.itemCount, oven.ovenOpenImg[0].activeSelf));
         Assert.True(Game.Get<G>().DontThrowObject.activeSelf);
         Game.Run("wait 3");

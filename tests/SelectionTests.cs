@@ -86,8 +86,23 @@ public class SelectionTests
         PlayerPrefs.SetInt("AddBurnProofBoost", 0);
         Game.Run("press TaskTextSet.burnProoferClick");
         Assert.True(map.InappPanel.activeSelf && map._inappPurcahseScript.BoostInApp.activeSelf);
-        Game.Run("press SelectionScript.closeInAppPopup", "wait 0.5");
+        Game.Run("press SelectionScript.closeInAppPopup", "wait 0.5", "press SelectionScript.closeTaskPopup", "wait 0.5", "press SelectionScript.levelStart 12");
+        Assert.True(goals.burnProofer.transform.GetChild(2).gameObject.activeSelf);
+        PlayerPrefs.SetInt("AddBurnProofBoost", 1);
+        Game.Run("press SelectionScript.closeTaskPopup", "wait 0.5", "press SelectionScript.levelStart 9");
+        Assert.False(goals.burnProofer.transform.GetChild(2).gameObject.activeSelf || goals.TaskDontBurnFood.activeSelf || goals.TaskCoinsInText.gameObject.activeSelf);
+        Game.Run("press TaskTextSet.burnProoferClick", "press TaskTextSet.burnProoferClick");
+        Assert.False(SelectionScript.burnProoferBool || map.InappPanel.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("AddBurnProofBoost"));
 
+        Time.timeScale = 0;
+        Game.Run("press TaskTextSet.BoostUnLockPopupActive 11", "wait 0.3");
+        Assert.Equal(Vector3.one, goals.BoostUnLockPopup.transform.localScale);
+        Game.Run("press TaskTextSet.BoostLockPopupClose", "wait 0.5");
+        Assert.False(goals.BoostUnLockPanel.activeSelf || goals.BoostUnLockPopup.activeSelf);
+        Time.timeScale = 1;
+
+        Game.Run("press SelectionScript.closeTaskPopup", "wait 0.5", "press SelectionScript.levelStart 12");
         PlayerPrefs.SetInt("AddBurnProofBoost", 3);
         Game.Run("press TaskTextSet.burnProoferClick");
         Assert.True(SelectionScript.burnProoferBool && goals.burnProofer.transform.GetChild(1).gameObject.activeSelf);
