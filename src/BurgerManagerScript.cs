@@ -24,7 +24,7 @@ public class BurgerManagerScript : MonoBehaviour {
     /// </summary>
     public void bunInstantiate()
     {
-        GameObject tempPatty = Instantiate(BurgerPrefs) as GameObject;
+        GameObject tempPatty = Instantiate(BurgerPrefs);
         tempPatty.transform.SetParent(transform, false);
         ReadyBunScript pattyScript = tempPatty.GetComponent<ReadyBunScript>();
         pattyScript.SetItems(this);

@@ -33,7 +33,7 @@ public class DonutManagerScript : MonoBehaviour
 
     public void donutInstantiate()
     {
-        GameObject order_Obj = Instantiate(donutPrefab) as GameObject;
+        GameObject order_Obj = Instantiate(donutPrefab);
         order_Obj.transform.SetParent(transform, false);
         StartCoroutine(bubbleAnim(order_Obj));
 
@@ -93,7 +93,7 @@ public class DonutManagerScript : MonoBehaviour
         // Even slots use prefab 0 and odd slots prefab 1; for example slot 3 gives 3 % 2 = 1.
         int num = rand_num % 2;
 
-        GameObject order_Obj = Instantiate(readyDonutPrefab[num]) as GameObject;
+        GameObject order_Obj = Instantiate(readyDonutPrefab[num]);
         order_Obj.transform.SetParent(readyDonutItemsParent.transform, false);
 
         ReadyDonutScript _readyDonut = order_Obj.GetComponent<ReadyDonutScript>();

@@ -18,7 +18,7 @@ public class ItemManagerScript : MonoBehaviour
     }
     public void pattyInstantiate()
     {
-        GameObject _item = Instantiate(ItemPref) as GameObject;
+        GameObject _item = Instantiate(ItemPref);
         _item.transform.SetParent(transform, false);
         bubbleAnim(_item);
         ItemCookedScript _itemCook = _item.GetComponent<ItemCookedScript>();

@@ -70,7 +70,7 @@ public class MeatManager : MonoBehaviour
 	public void meatInstantiate(int itemNum)
 	{
 		GameObject meatPrefabObject;
-		meatPrefabObject = Instantiate(meatPrefab) as GameObject;
+		meatPrefabObject = Instantiate(meatPrefab);
 		meatPrefabObject.transform.SetParent(this.gameObject.transform, false);
 		StartCoroutine(bubbleAnim(meatPrefabObject));
 		MeatCookedScript script = meatPrefabObject.GetComponent<MeatCookedScript>();
@@ -96,7 +96,7 @@ public class MeatManager : MonoBehaviour
 		meatSlotBool[pos_index] = false;
 
 		GameObject readyMeatPrefabObject;
-		readyMeatPrefabObject = Instantiate(readyMeatPrefab) as GameObject;
+		readyMeatPrefabObject = Instantiate(readyMeatPrefab);
 		readyMeatPrefabObject.transform.SetParent(this.readyMeatItemsParent.transform, false);
 		MeatReadyScript script = readyMeatPrefabObject.GetComponent<MeatReadyScript>();
 		script.SetItems(recipe_Num, this);

@@ -26,7 +26,7 @@ public class PattyManagerScript : MonoBehaviour
 	/// </summary>
 	public void pattyInstantiate ( )
 	{
-		GameObject pattyCut = Instantiate (pattyPref) as GameObject;
+		GameObject pattyCut = Instantiate (pattyPref);
 		pattyCut.transform.SetParent (transform, false);
 		StartCoroutine (bubbleAnim (pattyCut));
 		PattyCookedScript pattyCookedScript = pattyCut.GetComponent<PattyCookedScript> ();

@@ -28,7 +28,7 @@ public class SausageManagerScript : MonoBehaviour
     /// </summary>
     public void sausgeInstantiate()
     {
-        GameObject go = Instantiate(sausagePref) as GameObject;
+        GameObject go = Instantiate(sausagePref);
         go.transform.SetParent(this.transform, false);
         StartCoroutine(bubbleAnim(go));
 

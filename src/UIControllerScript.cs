@@ -246,17 +246,17 @@ public class UIControllerScript : MonoBehaviour
         if (GameManagerScript.Total_Coins != -1)
         {
             coinsFailShow.SetActive(true);
-            TargetTextFailPop.text = ((GameManagerScript.coinsInLevels + "/" + GameManagerScript.Total_Coins).ToString());
+            TargetTextFailPop.text = GameManagerScript.coinsInLevels + "/" + GameManagerScript.Total_Coins;
         }
         if (GameManagerScript.Total_ServeDishes != -1)
         {
             serveDishFailShow.SetActive(true);
-            TargetTextFailPop.text = ((_gameManager.serveDishesInLevels + "/" + GameManagerScript.Total_ServeDishes).ToString());
+            TargetTextFailPop.text = _gameManager.serveDishesInLevels + "/" + GameManagerScript.Total_ServeDishes;
         }
         if (GameManagerScript.Total_Likes != -1)
         {
             likesFailShow.SetActive(true);
-            TargetTextFailPop.text = ((_gameManager.LikesCustomersInLevels + "/" + GameManagerScript.Total_Likes).ToString());
+            TargetTextFailPop.text = _gameManager.LikesCustomersInLevels + "/" + GameManagerScript.Total_Likes;
         }
         if (GameManagerScript.Total_Customers != -1)
         {
