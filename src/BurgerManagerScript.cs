@@ -24,21 +24,21 @@ public class BurgerManagerScript : MonoBehaviour {
     /// </summary>
     public void bunInstantiate()
     {
-        GameObject tempPatty = Instantiate(BurgerPrefs);
-        tempPatty.transform.SetParent(transform, false);
-        ReadyBunScript pattyScript = tempPatty.GetComponent<ReadyBunScript>();
-        pattyScript.SetItems(this);
+        GameObject tempBun = Instantiate(BurgerPrefs);
+        tempBun.transform.SetParent(transform, false);
+        ReadyBunScript bunScript = tempBun.GetComponent<ReadyBunScript>();
+        bunScript.SetItems(this);
         // The bun is added to the list even when no free slot exists, in which case it keeps its
         // prefab position and bunCount does not rise.
-        AllReadyBunItems.Add(pattyScript);
+        AllReadyBunItems.Add(bunScript);
         for (int i = 0; i < points.Length; i++)
         {
             if (BunSlotBool[i] == false)
             {
                 BunSlotBool[i] = true;
-                tempPatty.transform.localPosition = points[i];
-                pattyScript.Index_Num = i;
-                StartCoroutine(bubbleAnim(tempPatty.gameObject));
+                tempBun.transform.localPosition = points[i];
+                bunScript.Index_Num = i;
+                StartCoroutine(bubbleAnim(tempBun.gameObject));
                 bunCount++;
                 break;
             }

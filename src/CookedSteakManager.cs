@@ -35,7 +35,7 @@ public class CookedSteakManager : MonoBehaviour {
 
         item_Go.transform.SetParent(this.transform, false);
         bubbleAnim(item_Go);
-        ItemCookedScript itemManager = item_Go.GetComponent<ItemCookedScript>();
+        ItemCookedScript cookedItem = item_Go.GetComponent<ItemCookedScript>();
         // Uses the first free slot. If none of the three is free, the item still spawns but gets
         // no position and is not counted.
         for (int i = 0; i < 3; i++)
@@ -45,8 +45,8 @@ public class CookedSteakManager : MonoBehaviour {
                 itemSlotBool[i] = true;
                
                 item_Go.transform.localPosition = points[i];
-                itemManager.PositionNum = i;
-                itemManager.arrayIndex = i;
+                cookedItem.PositionNum = i;
+                cookedItem.arrayIndex = i;
                 itemCount++;
                 break;
             }

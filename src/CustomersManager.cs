@@ -570,24 +570,24 @@ public class CustomersManager : MonoBehaviour
 	void coinsCount(int RecipeID)
 	{
 		// Any categoryNum other than 1 or 2 pays nothing.
-		int RecipronetWithOutTip = 0;
+		int recipeCoinsWithOutTip = 0;
 		// pizza
 		if (GameManagerScript.categoryNum == 1)
 		{
-			RecipronetWithOutTip = _gameManage.pizzaRecipeCoins(RecipeID);
+			recipeCoinsWithOutTip = _gameManage.pizzaRecipeCoins(RecipeID);
 		}
 		// piza & toping
 		else if (GameManagerScript.categoryNum == 2)
 		{
-			RecipronetWithOutTip = _gameManage.PastaRecipeCoins(RecipeID);
+			recipeCoinsWithOutTip = _gameManage.PastaRecipeCoins(RecipeID);
 		}
 
 		// The tip is an integer quarter of the base price. Example: 10 coins gives a tip of 2 and
 		// a total of 12; 3 coins gives no tip.
-		int tipForDish = RecipronetWithOutTip / 4;
-		int totalCost = RecipronetWithOutTip + tipForDish;
+		int tipForDish = recipeCoinsWithOutTip / 4;
+		int totalCost = recipeCoinsWithOutTip + tipForDish;
 
-		_gameManage.CoinsWithOutTip += RecipronetWithOutTip;
+		_gameManage.CoinsWithOutTip += recipeCoinsWithOutTip;
 		_gameManage.CoinTips += tipForDish;
 
 		GameManagerScript.coinsInLevels += totalCost;

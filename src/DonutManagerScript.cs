@@ -33,11 +33,11 @@ public class DonutManagerScript : MonoBehaviour
 
     public void donutInstantiate()
     {
-        GameObject order_Obj = Instantiate(donutPrefab);
-        order_Obj.transform.SetParent(transform, false);
-        StartCoroutine(bubbleAnim(order_Obj));
+        GameObject donutObj = Instantiate(donutPrefab);
+        donutObj.transform.SetParent(transform, false);
+        StartCoroutine(bubbleAnim(donutObj));
 
-        DonutCookedScript _donutCooked = order_Obj.GetComponent<DonutCookedScript>();
+        DonutCookedScript _donutCooked = donutObj.GetComponent<DonutCookedScript>();
         // Takes the first free of four stove slots. If all are taken, the donut is still created
         // but keeps its prefab position and donutCount does not rise.
         for (int i = 0; i < 4; i++)
@@ -45,7 +45,7 @@ public class DonutManagerScript : MonoBehaviour
             if (donutSlotBool[i] == false)
             {
                 donutSlotBool[i] = true;
-                order_Obj.transform.localPosition = points[i];
+                donutObj.transform.localPosition = points[i];
                 _donutCooked.PositionNum = i;
                 _donutCooked.arrayIndex = i;
                 donutCount++;
@@ -77,38 +77,38 @@ public class DonutManagerScript : MonoBehaviour
         donutSlotBool[pos_index] = false;
         //********************* Instantiate Ready Donut Object
 
-        int rand_num = -1;
+        int readySlotIndex = -1;
 
-        // If no ready slot is free, rand_num stays -1 and the array lookups below fail.
+        // If no ready slot is free, readySlotIndex stays -1 and the array lookups below fail.
         for (int i = 0; i < totalSlots; i++)
         {
             if (readyDonutSlotBool[i] == false)
             {
                 readyDonutSlotBool[i] = true;
-                rand_num = i;
+                readySlotIndex = i;
                 break;
             }
         }
 
         // Even slots use prefab 0 and odd slots prefab 1; for example slot 3 gives 3 % 2 = 1.
-        int num = rand_num % 2;
+        int num = readySlotIndex % 2;
 
-        GameObject order_Obj = Instantiate(readyDonutPrefab[num]);
-        order_Obj.transform.SetParent(readyDonutItemsParent.transform, false);
+        GameObject readyDonutObj = Instantiate(readyDonutPrefab[num]);
+        readyDonutObj.transform.SetParent(readyDonutItemsParent.transform, false);
 
-        ReadyDonutScript _readyDonut = order_Obj.GetComponent<ReadyDonutScript>();
-        _readyDonut.Index_Num = rand_num;
-        order_Obj.transform.localPosition = readyItemsPoints[rand_num];
+        ReadyDonutScript _readyDonut = readyDonutObj.GetComponent<ReadyDonutScript>();
+        _readyDonut.Index_Num = readySlotIndex;
+        readyDonutObj.transform.localPosition = readyItemsPoints[readySlotIndex];
         readyDonutCount++;
 
         // Slots 2 and up are drawn at 0.8 scale.
-        if (rand_num > 1)
+        if (readySlotIndex > 1)
         {
-            order_Obj.transform.localScale = new Vector3(0.8f,0.8f,1);
+            readyDonutObj.transform.localScale = new Vector3(0.8f,0.8f,1);
         }
 
         AllReadyItems.Add(_readyDonut);
-        StartCoroutine(bubbleAnim(order_Obj.gameObject));
+        StartCoroutine(bubbleAnim(readyDonutObj.gameObject));
 
 
     }

@@ -1253,9 +1253,9 @@ public class GameManagerScript : MonoBehaviour
 		}
 		else if (recipe == 7)
 		{
-			int Pancake = PlayerPrefs.GetInt("RoundCake");
-			int Honey = PlayerPrefs.GetInt("CakeChocolate");
-			return BakeryGPCake[Pancake] + BakeryGPTopping[Honey];
+			int Cake = PlayerPrefs.GetInt("RoundCake");
+			int Chocolate = PlayerPrefs.GetInt("CakeChocolate");
+			return BakeryGPCake[Cake] + BakeryGPTopping[Chocolate];
 		}
 		else if (recipe == 8)
 		{
@@ -1265,48 +1265,48 @@ public class GameManagerScript : MonoBehaviour
 		}
 		else if (recipe == 9)
 		{
-			int Pancake = PlayerPrefs.GetInt("RoundCake");
+			int Cake = PlayerPrefs.GetInt("RoundCake");
 			int StrewBerry = PlayerPrefs.GetInt("CakeStrawberry");
-			return BakeryGPCake[Pancake] + BakeryGPTopping[StrewBerry];
+			return BakeryGPCake[Cake] + BakeryGPTopping[StrewBerry];
 		}
 		else if (recipe == 10)
 		{
-			int Pancake = PlayerPrefs.GetInt("RoundCakeSpiral");
+			int Cake = PlayerPrefs.GetInt("RoundCakeSpiral");
 			int StrewBerry = PlayerPrefs.GetInt("CakeStrawberry");
-			return BakeryGPCake[Pancake] + BakeryGPTopping[StrewBerry];
+			return BakeryGPCake[Cake] + BakeryGPTopping[StrewBerry];
 		}
 		else if (recipe == 11)
 		{
-			int pancake = PlayerPrefs.GetInt("CupCake");
-			return BakeryGPCupCake[pancake];
+			int cupCake = PlayerPrefs.GetInt("CupCake");
+			return BakeryGPCupCake[cupCake];
 		}
 		else if (recipe == 12)
 		{
-			int Pancake = PlayerPrefs.GetInt("RoundCake");
+			int Cake = PlayerPrefs.GetInt("RoundCake");
 			int Chocolate = PlayerPrefs.GetInt("CakeChocolate");
 			int Sprikles = PlayerPrefs.GetInt("CakeSprinkles");
-			return BakeryGPCake[Pancake] + BakeryGPTopping[Chocolate] + BakeryGPTopping[Sprikles];
+			return BakeryGPCake[Cake] + BakeryGPTopping[Chocolate] + BakeryGPTopping[Sprikles];
 		}
 		else if (recipe == 13)
 		{
-			int Pancake = PlayerPrefs.GetInt("RoundCakeSpiral");
+			int Cake = PlayerPrefs.GetInt("RoundCakeSpiral");
 			int Chocolate = PlayerPrefs.GetInt("CakeChocolate");
 			int Sprikles = PlayerPrefs.GetInt("CakeSprinkles");
-			return BakeryGPCake[Pancake] + BakeryGPTopping[Chocolate] + BakeryGPTopping[Sprikles];
+			return BakeryGPCake[Cake] + BakeryGPTopping[Chocolate] + BakeryGPTopping[Sprikles];
 		}
 		else if (recipe == 14)
 		{
-			int Pancake = PlayerPrefs.GetInt("RoundCake");
+			int Cake = PlayerPrefs.GetInt("RoundCake");
 			int StrewBerry = PlayerPrefs.GetInt("CakeStrawberry");
 			int Sprikles = PlayerPrefs.GetInt("CakeSprinkles");
-			return BakeryGPCake[Pancake] + BakeryGPTopping[StrewBerry] + BakeryGPTopping[Sprikles];
+			return BakeryGPCake[Cake] + BakeryGPTopping[StrewBerry] + BakeryGPTopping[Sprikles];
 		}
 		else if (recipe == 15)
 		{
-			int Pancake = PlayerPrefs.GetInt("RoundCakeSpiral");
+			int Cake = PlayerPrefs.GetInt("RoundCakeSpiral");
 			int StrewBerry = PlayerPrefs.GetInt("CakeStrawberry");
 			int Sprikles = PlayerPrefs.GetInt("CakeSprinkles");
-			return BakeryGPCake[Pancake] + BakeryGPTopping[StrewBerry] + BakeryGPTopping[Sprikles];
+			return BakeryGPCake[Cake] + BakeryGPTopping[StrewBerry] + BakeryGPTopping[Sprikles];
 		}
 		return 0;
 	}

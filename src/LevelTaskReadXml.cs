@@ -9,7 +9,7 @@ public class LevelTaskReadXml : MonoBehaviour
 	public int						RecipesCategory1Limit = 3;
 	public int						RecipesCategory2Limit = 2;
 
-	string configFilename2 = "LevelUnlock.dat";
+	string configFilename = "LevelUnlock.dat";
 
 	void Start (){
 		DontDestroyOnLoad(this);
@@ -27,11 +27,11 @@ public class LevelTaskReadXml : MonoBehaviour
 
 	private void ReadCategoryAndLevelTierData (){
 
-		string filePath = configFilename2;
+		string filePath = configFilename;
 
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			filePath = Application.persistentDataPath + "/" + configFilename2;
+			filePath = Application.persistentDataPath + "/" + configFilename;
 		}
 		if (!File.Exists (filePath)){
 			WriteCategoryAndLevelTierData ();
@@ -147,10 +147,10 @@ public class LevelTaskReadXml : MonoBehaviour
 
 	public void WriteCategoryAndLevelTierData ()
 	{
-		string filePath = configFilename2;
+		string filePath = configFilename;
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			filePath = Application.persistentDataPath + "/" + configFilename2;
+			filePath = Application.persistentDataPath + "/" + configFilename;
 		}
 
 		XmlDocument xmlDoc = new XmlDocument ();

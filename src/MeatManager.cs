@@ -129,40 +129,40 @@ public class MeatManager : MonoBehaviour
 		{
 			for (int i = 0; i < AllReadyItems.Count; i++)
 			{
-				MeatReadyScript scriptt = AllReadyItems[i];
+				MeatReadyScript readyItem = AllReadyItems[i];
 
 				Debug.Log("Type == " + Type + "topping num == " + toppingNum);
 				if (Type == 1)
 				{
-					if (toppingNum == 1 && scriptt.isCucumberExist == false)
+					if (toppingNum == 1 && readyItem.isCucumberExist == false)
 					{
-						scriptt.isCucumberExist = true;
-						scriptt.transform.GetChild(1).gameObject.SetActive(true);
-						if (scriptt.isOnionExist == true)
-							scriptt.recipe_item = 7;
+						readyItem.isCucumberExist = true;
+						readyItem.transform.GetChild(1).gameObject.SetActive(true);
+						if (readyItem.isOnionExist == true)
+							readyItem.recipe_item = 7;
 						else
-							scriptt.recipe_item = 4;
+							readyItem.recipe_item = 4;
 
 						break;
 					}
-					else if (toppingNum == 2 && scriptt.isOnionExist == false)
+					else if (toppingNum == 2 && readyItem.isOnionExist == false)
 					{
-						scriptt.isOnionExist = true;
-						scriptt.transform.GetChild(2).gameObject.SetActive(true);
-						if (scriptt.isCucumberExist == true)
-							scriptt.recipe_item = 7;
+						readyItem.isOnionExist = true;
+						readyItem.transform.GetChild(2).gameObject.SetActive(true);
+						if (readyItem.isCucumberExist == true)
+							readyItem.recipe_item = 7;
 						else
-							scriptt.recipe_item = 6;
+							readyItem.recipe_item = 6;
 
 						break;
 					}
 				}
-				else if (Type == 2 && scriptt.isChilliExist == false)
+				else if (Type == 2 && readyItem.isChilliExist == false)
 				{
-					scriptt.isChilliExist = true;
-					scriptt.transform.GetChild(1).gameObject.SetActive(true);
+					readyItem.isChilliExist = true;
+					readyItem.transform.GetChild(1).gameObject.SetActive(true);
 
-					scriptt.recipe_item = 5;
+					readyItem.recipe_item = 5;
 					break;
 				}
 			}

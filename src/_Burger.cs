@@ -128,10 +128,10 @@ public class MyUtils : MonoBehaviour {
     }
     public static bool GetBool(string key){
 
-        int returnKey = PlayerPrefs.GetInt (key);
+        int storedValue = PlayerPrefs.GetInt (key);
 
         // Only a stored 1 counts as true; a missing key or any other value reads as false.
-        if (returnKey == 1) {
+        if (storedValue == 1) {
             return true;
         }
         return false;
